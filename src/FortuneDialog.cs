@@ -224,8 +224,8 @@ public class FortuneDialog : Dialog
 
 	private void Rotate()
 	{
-		// Both buttons stay disabled for the whole spin. They are enabled again only by the gold
-		// or silver setup paths.
+		// Both buttons stay disabled for the whole spin. Closing the award dialog brings the gold
+		// wheel back, which enables them again.
 		RotateButton.interactable	= false;
 		CloseButton	.interactable	= false;
 
@@ -246,5 +246,6 @@ public class FortuneDialog : Dialog
 		// The index reported by the wheel is the same slot index used to build Items.
 		FortuneItemConfig item		= DataBase.MetagameConfig.GetFortuneConfigItem(index);
 		FortuneAwardDialog.Instance.Show(item.Name, item.Amount);
+		FortuneAwardDialog.Instance.HidedEvent	= ShowGold;
 	}
 }

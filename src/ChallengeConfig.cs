@@ -1,0 +1,4 @@
+public class ChallengeConfig
+{
+	public int	StarsToUnlock;
+}

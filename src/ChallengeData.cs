@@ -1,0 +1,4 @@
+public class ChallengeData
+{
+	public ChallengeState	State;
+}

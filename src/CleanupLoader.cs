@@ -1,0 +1,9 @@
+using UnityEngine.SceneManagement;
+
+public static class CleanupLoader
+{
+	public static void LoadLobby()
+	{
+		SceneManager.LoadScene("Lobby");
+	}
+}

@@ -1,0 +1,4 @@
+public static class DataBase
+{
+	public static readonly MetagameConfig	MetagameConfig	= new MetagameConfig();
+}

@@ -1,0 +1,7 @@
+public enum TutorialName
+{
+	None,
+	Booster,
+	Upgrade,
+	Completed,
+}

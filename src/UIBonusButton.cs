@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UIBonusButton : MonoBehaviour
+{
+	public void Show()
+	{
+		gameObject.SetActive(true);
+	}
+}

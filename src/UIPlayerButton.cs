@@ -1,0 +1,12 @@
+using TMPro;
+using UnityEngine;
+
+public class UIPlayerButton : MonoBehaviour
+{
+	public TextMeshProUGUI	Stars;
+
+	public void Show()
+	{
+		Stars.text	= Profile.Stars.ToString();
+	}
+}
