@@ -204,14 +204,15 @@ public class MessageBoxDialog : Dialog
 	{
 		UIManager.Instance.Unblock();
 		Anim.BackwardEndedEvent							= null;
-		// The callback is cleared after use, so each show reports at most one result.
-		if(_Callback != null)
-		{
-			_Callback(false);
-			_Callback									= null;
-		}
-
 		base.Hide();
+
+		// The callback is cleared before it runs, so each show reports at most one result.
+		System.Action<bool> callback					= _Callback;
+		_Callback										= null;
+		if(callback != null)
+		{
+			callback(false);
+		}
 	}
 
 	/// <summary>
@@ -243,13 +244,14 @@ public class MessageBoxDialog : Dialog
 	{
 		UIManager.Instance.Unblock();
 		Anim.BackwardEndedEvent							= null;
-		if(_Callback != null)
-		{
-			_Callback(true);
-			_Callback									= null;
-		}
-    	
 		base.Hide();
+
+		System.Action<bool> callback					= _Callback;
+		_Callback										= null;
+		if(callback != null)
+		{
+			callback(true);
+		}
 	}
 
 	public void OnFullscreen()

@@ -66,11 +66,11 @@ public class FrameworkTests : SceneTests
 	[Fact]
 	public void AnswersReachTheCallbackOnceAfterClosingAndHideAnswersNothing()
 	{
-		Box.Show("T", "OK", "m", Results.Add, true);
+		Action<bool> chain	= ok => Box.Show("T", "OK", "m", Results.Add, ok);
+		Box.Show("T", "OK", "m", chain, true);
 		Box.OnOK();
 		Assert.Empty(Results);
 		Frames();
-		Box.Show("T", "OK", "m", Results.Add, true);
 		Box.OnFullscreen();
 		Back();
 		Frames();
@@ -78,14 +78,16 @@ public class FrameworkTests : SceneTests
 		Box.OnFullscreen();
 		Back();
 		Frames();
-		Box.Show("T", "OK", "m", Results.Add);
+		Box.Show("T", "OK", "m", chain, true);
+		Back();
+		Frames();
 		Box.OnFullscreen();
 		Frames();
 		Box.HidedEvent	= () => Results.Add(false);
 		Box.Show("T", "OK", "m", Results.Add);
 		Box.Hide();
 		Frames();
-		Assert.Equal(new[] { true, false, true, false }, Results);
+		Assert.Equal(new[] { false, true, false }, Results);
 	}
 
 	[Fact]
