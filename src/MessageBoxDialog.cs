@@ -58,7 +58,7 @@ public class MessageBoxDialog : Dialog
 		UIManager.Instance.Block();
 
 		// Plain assignment replaces any handler still pending from an earlier hide or close.
-		Anim.BackwardEndedEvent			= BackwardEndedHandler1;
+		Anim.BackwardEndedEvent			= HideEndedHandler;
 		Anim.PlayBackward();
 	}
 
@@ -196,11 +196,11 @@ public class MessageBoxDialog : Dialog
 
 		UIManager.Instance.Block();
 
-		Anim.BackwardEndedEvent = BackwardEndedHandler3;
+		Anim.BackwardEndedEvent = CloseEndedHandler;
 		Anim.PlayBackward();
 	}
 
-	private void BackwardEndedHandler3()
+	private void CloseEndedHandler()
 	{
 		UIManager.Instance.Unblock();
 		Anim.BackwardEndedEvent							= null;
@@ -218,7 +218,7 @@ public class MessageBoxDialog : Dialog
 	/// <summary>
 	/// Hide reports no result to the callback and is the only path that raises HidedEvent.
 	/// </summary>
-	private void BackwardEndedHandler1()
+	private void HideEndedHandler()
 	{
 		UIManager.Instance.Unblock();
 		Anim.BackwardEndedEvent							= null;
@@ -236,11 +236,11 @@ public class MessageBoxDialog : Dialog
 		Sound.Play(SoundName.Click);
 
 		UIManager.Instance.Block();
-		Anim.BackwardEndedEvent							= BackwardEndedHandler2;
+		Anim.BackwardEndedEvent							= OKEndedHandler;
 		Anim.PlayBackward();
 	}
 
-	private void BackwardEndedHandler2()
+	private void OKEndedHandler()
 	{
 		UIManager.Instance.Unblock();
 		Anim.BackwardEndedEvent							= null;
