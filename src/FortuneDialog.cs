@@ -187,7 +187,7 @@ public class FortuneDialog : Dialog
 
 		Sound.Play(SoundName.Click);
 
-		BlackDialog.Instance.Show(false, BlackDialogHandler2);
+		BlackDialog.Instance.Show(false, LoadLobbyHandler);
 	}
 
 	/// <summary>
@@ -206,11 +206,11 @@ public class FortuneDialog : Dialog
     {
 		if (!AdsManager.Instance.IsRewardedVideoReady())
 		{
-			BlackDialog.Instance.Show(false, BlackDialogHandler2);
+			BlackDialog.Instance.Show(false, LoadLobbyHandler);
 		}
 	}
 
-    private void BlackDialogHandler2()
+    private void LoadLobbyHandler()
 	{
 		CleanupLoader.LoadLobby();
 	}

@@ -136,13 +136,13 @@ public class LevelDialog : DialogAnimated
 	{
 		GameOptions.SetupLevel(_Index);
 
-		BlackDialog.Instance.Show(false, BlackDialogHandler2);
+		BlackDialog.Instance.Show(false, LoadHogHandler);
 
 		// The life is deposited after the fade has started, not when the fade finishes.
 		Profile.PutLifeOnDeposite();
 	}
 
-	private void BlackDialogHandler2()
+	private void LoadHogHandler()
 	{
 		BlackDialog.Instance.Hide(false);
 
