@@ -93,19 +93,19 @@ public class FortuneDialog : Dialog
 		UIManager.Instance.Block(false);
 		// Subscribe before playing so the end of the forward animation is never missed; the
 		// handler removes itself so it fires only once.
-		Wheel.Anim.ForwardEndedEvent	+= ShowGoldForwardEndHadler;
+		Wheel.Anim.ForwardEndedEvent	+= ShowGoldForwardEndHandler;
 		Wheel.Anim.PlayForward();
 	}
 
-	private void ShowGoldForwardEndHadler()
+	private void ShowGoldForwardEndHandler()
 	{
-		Wheel.Anim.ForwardEndedEvent	-= ShowGoldForwardEndHadler;
+		Wheel.Anim.ForwardEndedEvent	-= ShowGoldForwardEndHandler;
 
 		SetupGold();
 
 		// The gold setup is applied while the wheel is fully hidden at the forward end, then the
 		// wheel plays back into view. The input block lasts until the backward end.
-		Wheel.Anim.BackwardEndedEvent	+= ShowGoldBackwardEndHadler;
+		Wheel.Anim.BackwardEndedEvent	+= ShowGoldBackwardEndHandler;
 		Wheel.Anim.PlayBackward();
 	}
 
@@ -137,15 +137,15 @@ public class FortuneDialog : Dialog
 		ArrowAnim.Anim.Play();
 	}
 
-	private void ShowGoldBackwardEndHadler()
+	private void ShowGoldBackwardEndHandler()
 	{
-		Wheel.Anim.BackwardEndedEvent	-= ShowGoldBackwardEndHadler;
+		Wheel.Anim.BackwardEndedEvent	-= ShowGoldBackwardEndHandler;
 		UIManager.Instance.Unblock();
 	}
 
-    private void ShowSilverForwardEndHadler()
+    private void ShowSilverForwardEndHandler()
     {
-        Wheel.Anim.ForwardEndedEvent -= ShowSilverForwardEndHadler;
+        Wheel.Anim.ForwardEndedEvent -= ShowSilverForwardEndHandler;
 
         for (int i = 0; i < Items.Length; i++)
         {
@@ -160,13 +160,13 @@ public class FortuneDialog : Dialog
         CloseButton.interactable = true;
         ArrowAnim.gameObject.SetActive(false);
 
-        Wheel.Anim.BackwardEndedEvent += ShowSilverBackwardEndHadler;
+        Wheel.Anim.BackwardEndedEvent += ShowSilverBackwardEndHandler;
         Wheel.Anim.PlayBackward();
     }
 
-    private void ShowSilverBackwardEndHadler()
+    private void ShowSilverBackwardEndHandler()
     {
-        Wheel.Anim.BackwardEndedEvent -= ShowSilverBackwardEndHadler;
+        Wheel.Anim.BackwardEndedEvent -= ShowSilverBackwardEndHandler;
         UIManager.Instance.Unblock();
 
         Rotate();

@@ -243,7 +243,7 @@ public class LobbyDialog : Dialog
 
     private void OnDisable()
     {
-        Unsbuscribe();
+        Unsubscribe();
     }
 
     private void Subscribe()
@@ -253,7 +253,7 @@ public class LobbyDialog : Dialog
 		HelperManager.Instance.AppResumedEvent	+= AppResumedHandler;
 	}
 
-	private void Unsbuscribe()
+	private void Unsubscribe()
 	{
 		Profile.SaleData.ShowHideEvent		-= ShowHideHandler;
 		Profile.VipCaseUpdatedEvent			-= VipCaseUpdatedHandler;
