@@ -147,8 +147,8 @@ public class LobbyDialog : Dialog
 
 	private Vector2 GetTargetScrollPosition(Vector3 targetPos)
 	{
-		Vector2 minPos				= (Vector2)Scroll.transform.InverseTransformPoint(Scroll.content.position) - (Vector2)Scroll.transform.InverseTransformPoint(targetPos);
-		Vector2 maxPos				= (Vector2)Scroll.transform.InverseTransformPoint(Scroll.content.position) - (Vector2)Scroll.transform.InverseTransformPoint(targetPos - new Vector3(Globals.ScreenAspect * Camera.main.orthographicSize * 2, 0, 0));
+		Vector2 minPos				= Scroll.transform.InverseTransformPoint(Scroll.content.position) - Scroll.transform.InverseTransformPoint(targetPos);
+		Vector2 maxPos				= Scroll.transform.InverseTransformPoint(Scroll.content.position) - Scroll.transform.InverseTransformPoint(targetPos - new Vector3(Globals.ScreenAspect * Camera.main.orthographicSize * 2, 0, 0));
 		minPos.y					= Scroll.content.anchoredPosition.y;
 		minPos.x					= 0.5f * (minPos.x + maxPos.x);
 		minPos.x					= Mathf.Min(0, minPos.x);
@@ -159,7 +159,7 @@ public class LobbyDialog : Dialog
 	{
 		Sound.Play(SoundName.Click);
 
-		Vector3 targetPos			= PlayerMarker.GetComponent<RectTransform>().transform.position;
+		Vector3 targetPos			= PlayerMarker.transform.position;
 		float targetX				= GetTargetScrollPosition(targetPos).x;
 		AnimateScrollList(targetX);
 	}
